@@ -1,0 +1,77 @@
+using System.Collections;
+using UnityEngine;
+
+public class AnimatedGifDrawerBanner : MonoBehaviour  
+{
+        public static Texture2D gifFrame;
+        public UITexture texture;
+
+
+        public static Hashtable imgsAndUrls = new Hashtable();
+
+        private static bool needToLoad = false;
+
+        public static void OnLoadBanner(string url)
+        {
+
+                needToLoad = true;
+                gifFrame = (Texture2D)imgsAndUrls[url];
+
+
+
+        }
+
+        
+        void Update()
+        {
+                if (needToLoad)
+                {
+
+                       
+                        texture.material = new Material(Shader.Find("Unlit/Transparent Colored"));
+                        texture.material.mainTexture = gifFrame;
+
+                        
+                }
+
+                needToLoad = false;
+        }
+
+
+}
+public class AnimatedGifDrawerInterstitial : MonoBehaviour
+{
+        public static Texture2D gifFrame;
+        public UITexture texture;
+
+        public static Hashtable imgsAndUrls = new Hashtable();
+
+        private static bool needToLoad = false;
+
+        public static void OnLoadInterstitial(string url)
+        {
+                needToLoad = true;
+                gifFrame = (Texture2D)imgsAndUrls[url];
+        }
+
+        public void on_button_close()
+        {
+                CustomAdsHandlar.HideInterstitial();
+        }
+
+        void Update()
+        {
+                if (needToLoad)
+                {
+
+                       
+                        texture.material = new Material(Shader.Find("Unlit/Transparent Colored"));
+                        texture.material.mainTexture = gifFrame;
+                       
+
+                }
+                needToLoad = false;
+        }
+
+
+}
