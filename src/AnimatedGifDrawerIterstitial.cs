@@ -11,6 +11,11 @@ public class AnimatedGifDrawerBanner : MonoBehaviour
 
         private static bool needToLoad = false;
 
+        void Awake()
+        {
+                CustomAdsHandlar.adBanner = gameObject;
+        }
+
         public static void OnLoadBanner(string url)
         {
 
@@ -47,6 +52,11 @@ public class AnimatedGifDrawerInterstitial : MonoBehaviour
         public static Hashtable imgsAndUrls = new Hashtable();
 
         private static bool needToLoad = false;
+
+        void Awake()
+        {
+                CustomAdsHandlar.adInterstitial = gameObject;
+        }
 
         public static void OnLoadInterstitial(string url)
         {

@@ -9,7 +9,7 @@ public class BuyGemsWindowManager : MonoBehaviour {
     public UILabel labelBonusPercent;
     public Transform wheelBonus;
 
-    [SerializeField] private BuyGemsWindowLine[] lines;
+    [SerializeField] private BuyWindowLine[] lines;
 
     // Use this for initialization
     void Start() 
@@ -38,10 +38,10 @@ public class BuyGemsWindowManager : MonoBehaviour {
 
     void OnShowWheelBonusFinished()
     {
-        BuyGemsWindowLine[] lines = gridCosts.gameObject.GetComponentsInChildren<BuyGemsWindowLine>(true);
+        BuyWindowLine[] lines = gridCosts.gameObject.GetComponentsInChildren<BuyWindowLine>(true);
         for (int i = 0; i < lines.Length; i++)
         {
-            BuyGemsWindowLine script = lines[i].GetComponent<BuyGemsWindowLine>();
+            BuyWindowLine script = lines[i].GetComponent<BuyWindowLine>();
             script.AnimateBonus();
         }
     }
@@ -49,7 +49,7 @@ public class BuyGemsWindowManager : MonoBehaviour {
     void InitCosts(string sku)
     {
         // destroy all coster lines
-        BuyGemsWindowLine[] lines = gridCosts.gameObject.GetComponentsInChildren<BuyGemsWindowLine>(true);
+        BuyWindowLine[] lines = gridCosts.gameObject.GetComponentsInChildren<BuyWindowLine>(true);
         for (int i = 0; i < lines.Length; i++)
         {
             lines[i].gameObject.SetActiveRecursively(false);
@@ -65,7 +65,7 @@ public class BuyGemsWindowManager : MonoBehaviour {
             line.transform.localScale = Vector3.one;
             line.transform.localPosition = Vector3.zero;
             line.name = "price_" + (20 - index).ToString().PadLeft(2,'0');
-            BuyGemsWindowLine script = line.GetComponent<BuyGemsWindowLine>();
+            BuyWindowLine script = line.GetComponent<BuyWindowLine>();
             script.Init(entry.Value, entry.Key);
             index++;
         }
@@ -75,6 +75,7 @@ public class BuyGemsWindowManager : MonoBehaviour {
 
     void InitCosts_WP8()
     {
+        lines = gridCosts.gameObject.GetComponentsInChildren<BuyWindowLine>(true);
         Debug.Log("======================== lines.Length " + lines.Length + " " + OpenIABSlots.formatted_prices.Count);
         for (int i = 0; i < lines.Length; i++)
         {
@@ -92,7 +93,7 @@ public class BuyGemsWindowManager : MonoBehaviour {
             line.transform.localScale = Vector3.one;
             line.transform.localPosition = Vector3.zero;
             line.name = "price_" + (20 - index).ToString().PadLeft(2,'0');
-            BuyGemsWindowLine script = line.GetComponent<BuyGemsWindowLine>();
+            BuyWindowLine script = line.GetComponent<BuyWindowLine>();
             script.Init_WP8(entry.Value, entry.Key);
             index++;
         }

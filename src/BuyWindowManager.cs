@@ -73,6 +73,7 @@ public class BuyWindowManager : MonoBehaviour {
 
     void InitCosts_WP8()
     {
+        lines = gridCosts.gameObject.GetComponentsInChildren<BuyWindowLine>(true);
         Debug.Log("======================== lines.Length " + lines.Length + " " + OpenIABSlots.formatted_prices.Count);
         for (int i = 0; i < lines.Length; i++)
         {

@@ -31,6 +31,9 @@ public class ExtraMarkCountWndController : MonoBehaviour
 	private System.Collections.IEnumerator InitPrices()
 	{
 	   yield return 0;
+	   while (OpenIABSlots.formatted_prices.Count == 0)
+	      yield return 0;
+	   m_OnUpdatePrices(this, System.EventArgs.Empty);
 	}
 	
 	public event System.EventHandler m_OnUpdatePrices;
@@ -47,6 +50,8 @@ public class ExtraMarkCountWndController : MonoBehaviour
 	
 	void Awake()
 	{
+	  m_OnUpdatePrices += OnUpdatePrices;
+	  StartCoroutine(InitPrices());
 	}
 	void Start () {
 	

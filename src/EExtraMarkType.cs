@@ -1,0 +1,1 @@
+public enum EExtraMarkType { mark, scatter, wild, bonus }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NotificationUtils {
+
+    public static string getPackageName()
+    {
+        return Application.bundleIdentifier;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ScreenLobby : MonoBehaviour {
+
+    public GameObject buttonPlayReal;
+}

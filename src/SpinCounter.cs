@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SpinCounter : MonoBehaviour {
+
+    public static bool saveAutoMode = false; // auto-spin as it was before an ad
+}

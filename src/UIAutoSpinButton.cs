@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIAutoSpinButton : MonoBehaviour {
+
+    public static bool AutoMode = false;
+}
