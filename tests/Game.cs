@@ -22,4 +22,16 @@ public static class Game
     {
         for (int i = 0; i < count; i++) MonoBehaviour.RunFrame(Program.frame);
     }
+
+    // What the game logs while it runs.
+    public static string Log(System.Action run)
+    {
+        var log = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Out;
+        System.Console.SetOut(log);
+        try { run(); } finally { System.Console.SetOut(console); }
+        return log.ToString();
+    }
+
+    public static UILabel Label(string path) => GameObject.Find(path).GetComponent<UILabel>();
 }
