@@ -8,6 +8,8 @@ public class ShopTests
 {
     private static BuyWindowLine[] Lines(UIGrid grid) => grid.gameObject.GetComponentsInChildren<BuyWindowLine>(true);
 
+    private static List<Price> Packs(Price.EPriceType type) => GameConfData.Instance.m_priceManager.GetPriceByType(type).Values.ToList();
+
     private static string Total(int count) => "=       " + string.Format("{0,12:N0}", count);
 
     [Fact]
@@ -15,7 +17,7 @@ public class ShopTests
     {
         Scene scene = Game.Start();
         Game.Frames();
-        var packs = GameConfData.Instance.m_priceManager.GetPriceByType(Price.EPriceType.coins).Values.ToList();
+        List<Price> packs = Packs(Price.EPriceType.coins);
         BuyWindowLine[] lines = Lines(scene.coins.gridCosts);
         Assert.Equal(new[] { "price_20", "price_19", "price_18", "price_17" }, lines.Select(l => l.name));
         for (int i = 0; i < packs.Count; i++)
@@ -34,7 +36,7 @@ public class ShopTests
     {
         Scene scene = Game.Start();
         Game.Frames();
-        var packs = GameConfData.Instance.m_priceManager.GetPriceByType(Price.EPriceType.gems).Values.ToList();
+        List<Price> packs = Packs(Price.EPriceType.gems);
         BuyWindowLine[] lines = Lines(scene.gems.gridCosts);
         Assert.Equal(packs.Select(p => string.Format("{0,12:N0}", p.count)), lines.Select(l => l.labelCoins.text));
         for (int i = 0; i < packs.Count; i++)
@@ -64,7 +66,7 @@ public class ShopTests
         Assert.Equal("+0%", Lines(scene.coins.gridCosts)[0].labelPercent.text);
         Game.Frames(60);
         Assert.Equal(Vector3.one, scene.coins.wheelBonus.localScale);
-        var packs = GameConfData.Instance.m_priceManager.GetPriceByType(Price.EPriceType.coins).Values.ToList();
+        List<Price> packs = Packs(Price.EPriceType.coins);
         BuyWindowLine[] lines = Lines(scene.coins.gridCosts);
         for (int i = 0; i < packs.Count; i++)
         {
