@@ -134,7 +134,7 @@ public class GameData {
     {
         if ( num > 6)
             num = 6;
-	    return num * m_bet_steps[num] * 1.0f;
+	    return min_bet(level) * m_bet_steps[num] * 1.0f;
     }
 
     public static float next_bet(float bet, int level)

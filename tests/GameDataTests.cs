@@ -10,6 +10,7 @@ public class GameDataTests
         var bets = Enumerable.Range(0, 7).Select(i => bet = GameData.next_bet(bet, 8)).ToArray();
         Assert.Equal(new[] { 4f, 8, 16, 32, 40, 2, 4 }, bets);
         Assert.Equal(GameData.max_bet(8), GameData.next_bet(6, 8));
+        Assert.Equal(new[] { 2f, 4, 8, 40 }, new[] { 1, 2, 3, 9 }.Select(num => GameData.bet_by_num_and_levelup(num, 8)));
     }
 
     [Fact]
