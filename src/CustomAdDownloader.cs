@@ -104,7 +104,7 @@ public class CustomAdDownloader : MonoBehaviour
                           
                 
                 
-                AnimatedGifDrawerBanner.imgsAndUrls.Add(url, img);
+                AnimatedGifDrawerBanner.imgsAndUrls[url] = img;
                 
 
                 
@@ -141,7 +141,7 @@ public class CustomAdDownloader : MonoBehaviour
                               
                        
                        
-                        AnimatedGifDrawerInterstitial.imgsAndUrls.Add(url, img);
+                        AnimatedGifDrawerInterstitial.imgsAndUrls[url] = img;
 
 
                 }

@@ -92,7 +92,7 @@ public class CustomAdsHandlar : MonoBehaviour
                 print("banners " + links.Length);
                 foreach (JSON json in links)
                 {
-                        bannerUrls.Add(json.ToJSON("banner").ToString("url"), json.ToJSON("banner").ToString("image"));
+                        bannerUrls[json.ToJSON("banner").ToString("url")] = json.ToJSON("banner").ToString("image");
                 }
 
                 links = o.ToArray<JSON>("interstitials");
@@ -100,7 +100,7 @@ public class CustomAdsHandlar : MonoBehaviour
                 
                 foreach (JSON json in links)
                 {
-                        interstitialUrls.Add(json.ToJSON("interstitial").ToString("url"), json.ToJSON("interstitial").ToString("image"));
+                        interstitialUrls[json.ToJSON("interstitial").ToString("url")] = json.ToJSON("interstitial").ToString("image");
                 }
 
 
