@@ -84,6 +84,7 @@ public class CustomAdDownloader : MonoBehaviour
 
                 Debug.LogError(www.error);
             }
+            www.Dispose();
         }
         private IEnumerator downloadBanner(string url)
         {
@@ -114,6 +115,7 @@ public class CustomAdDownloader : MonoBehaviour
 
                 Debug.LogError(www.error);
             }
+            www.Dispose();
 
           
 
@@ -150,6 +152,7 @@ public class CustomAdDownloader : MonoBehaviour
 
                         Debug.LogError(www.error);
                 }
+                www.Dispose();
 
           
 

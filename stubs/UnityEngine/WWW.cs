@@ -8,7 +8,7 @@ namespace UnityEngine
     public class WWW
     {
         private static readonly HttpClient client = new HttpClient();
-        private readonly byte[] bytes;
+        private byte[] bytes;
         public readonly string error;
 
         public WWW(string url)
@@ -28,5 +28,7 @@ namespace UnityEngine
         public string text => Encoding.UTF8.GetString(bytes);
 
         public void LoadImageIntoTexture(Texture2D texture) => texture.data = bytes;
+
+        public void Dispose() => bytes = null;
     }
 }
