@@ -32,7 +32,7 @@ public class AnimatedGifDrawerBanner : MonoBehaviour
                 if (needToLoad)
                 {
 
-                       
+                        Destroy(texture.material);
                         texture.material = new Material(Shader.Find("Unlit/Transparent Colored"));
                         texture.material.mainTexture = gifFrame;
 
@@ -74,7 +74,7 @@ public class AnimatedGifDrawerInterstitial : MonoBehaviour
                 if (needToLoad)
                 {
 
-                       
+                        Destroy(texture.material);
                         texture.material = new Material(Shader.Find("Unlit/Transparent Colored"));
                         texture.material.mainTexture = gifFrame;
                        

@@ -28,7 +28,8 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            var go = (GameObject)obj;
+            // Textures and materials hold nothing but what they were given: only a game object has more to release.
+            if (!(obj is GameObject go)) return;
             foreach (GameObject g in go.Tree(true))
             {
                 GameObject.all.Remove(g);
