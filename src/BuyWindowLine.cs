@@ -51,7 +51,7 @@ public class BuyWindowLine : MonoBehaviour {
 
     void UpdateCoinsAndBonusPercentLabel(int value)
     {
-        labelTotal.text = "=       " + to_triade_string(price.count + (int)(((float)price.count / 100.0f) * value));  
+        labelTotal.text = "=       " + to_triade_string(price.count + (int)((price.count / 100.0f) * value));  
         labelPercent.text = "+" + value.ToString() + "%";
     }
 
@@ -68,9 +68,6 @@ public class BuyWindowLine : MonoBehaviour {
         if (OpenIABSlots.formatted_prices.ContainsKey(pack_name))
         {
             labelCost.text = OpenIABSlots.formatted_prices[pack_name];
-        }
-        else
-        {
         }
 
         if (price.isBestValue)

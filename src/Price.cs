@@ -32,7 +32,7 @@ public class Price {
 
     public int GetTotal(bool with_wheel_bonus)
     {
-        return count + (int)(((float)count / 100.0f) * GetPercent(with_wheel_bonus));
+        return count + (int)((count / 100.0f) * GetPercent(with_wheel_bonus));
     }
 
     public string GetPercentText(bool with_wheel_bonus)
