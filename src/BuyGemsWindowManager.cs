@@ -41,8 +41,7 @@ public class BuyGemsWindowManager : MonoBehaviour {
         BuyWindowLine[] lines = gridCosts.gameObject.GetComponentsInChildren<BuyWindowLine>(true);
         for (int i = 0; i < lines.Length; i++)
         {
-            BuyWindowLine script = lines[i].GetComponent<BuyWindowLine>();
-            script.AnimateBonus();
+            lines[i].AnimateBonus();
         }
     }
 
