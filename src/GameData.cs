@@ -94,7 +94,7 @@ public class GameData {
 
     public static float max_bet(int level)
     {
-        return 5 * level * 1.0f;
+        return 5 * level;
     }
 
     public static float levelup_bonus(int level)
@@ -121,7 +121,7 @@ public class GameData {
     {
         float val = 0;
 	    for ( int i=1; i<level; i++)
-		    val += (float)(10 * i * max_bet(i) * max_lines(i));
+		    val += 10 * i * max_bet(i) * max_lines(i);
 	    return val;
     }
 
@@ -134,7 +134,7 @@ public class GameData {
     {
         if ( num > 6)
             num = 6;
-	    return min_bet(level) * m_bet_steps[num] * 1.0f;
+	    return min_bet(level) * m_bet_steps[num];
     }
 
     public static float next_bet(float bet, int level)
@@ -145,7 +145,7 @@ public class GameData {
 		    index = 0;
         if (index == -1)
             return max_bet(level);
-        return min_bet(level) *  m_bet_steps[index + 1] * 1.0f;
+        return min_bet(level) *  m_bet_steps[index + 1];
     }
 
     public static int museum_bonus()
