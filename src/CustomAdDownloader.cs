@@ -35,10 +35,7 @@ public class CustomAdDownloader : MonoBehaviour
                 }
                 
                 
-                string platform = string.Empty;
-         
-
-                platform = "Android";
+                string platform = "Android";
 
                 string url = CustomAdsHandlar.jsonUrl + "?platform=" + platform + "&package=" + NotificationUtils.getPackageName();
             
